@@ -1,0 +1,20 @@
+using UnityEngine;
+using System.Collections;
+
+public class ParticleSheduler : MonoBehaviour 
+{
+	public float Schedule;
+	// Use this for initialization
+	void Start () 
+	{
+		// Emission is switched off at once so nothing shows until Schedule seconds have passed.
+		gameObject.GetComponent<ParticleEmitter>().emit = false;
+		StartCoroutine(StartHim());
+	}
+	
+	IEnumerator StartHim()
+	{
+		yield return new WaitForSeconds(Schedule);
+		gameObject.GetComponent<ParticleEmitter>().emit = true;
+	}
+}
