@@ -3,6 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
+public enum ScreenList{GAMEPLAY,GAME_OVER}
+
 public class GameModel : MonoBehaviour
 {
     private static GameModel uniqueInstance;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public enum GameMode{NORMAL,BONUS} 
+public enum GameMode{NORMAL,BONUS,TIME} 
 
 public class Thrower : MonoBehaviour 
 {
