@@ -40,7 +40,7 @@ public class IntroSceneHandler : MonoBehaviour
 					if(hit.collider.name=="Go")
 					{
 						
-						Application.LoadLevel("Main Menu Scene");
+						StartCoroutine(LoadScene("Main Menu Scene"));
 					}
 					
 
