@@ -60,8 +60,10 @@ public static class Host
     static bool Numbers(string[] words, int count, out float[] numbers)
     {
         numbers = new float[count];
+        if (words.Length != count + 1)
+            return false;
         for (int i = 0; i < count; i++)
-            if (words.Length != count + 1 || !float.TryParse(words[i + 1], out numbers[i]))
+            if (!float.TryParse(words[i + 1], out numbers[i]))
                 return false;
         return true;
     }
