@@ -1,6 +1,5 @@
 // The rules that the jobs rest on: misses, the bomb, snow, time, the obstacle, combos, big items and
 // the game over screen.
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
