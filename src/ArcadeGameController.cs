@@ -94,10 +94,10 @@ public class ArcadeGameController : MonoBehaviour {
 				
 				// Integer Range gives a y of -2 to -9. Spawns come at x -25 and 25 and are pushed
 				// toward the middle and upward.
-				objectCopyLeft = Instantiate(boxes[coinLeft],new Vector3(-25,UnityEngine.Random.Range(-2,-10),0),new Quaternion(0,0,0,0)) as GameObject;
+				objectCopyLeft = Instantiate(boxes[coinLeft],new Vector3(-25,UnityEngine.Random.Range(-2,-10),0),Quaternion.identity) as GameObject;
 				objectCopyLeft.rigidbody.isKinematic = false;
 				
-				objectCopyRight = Instantiate(boxes[coinRight],new Vector3(25,UnityEngine.Random.Range(-2,-10),0),new Quaternion(0,0,0,0)) as GameObject;
+				objectCopyRight = Instantiate(boxes[coinRight],new Vector3(25,UnityEngine.Random.Range(-2,-10),0),Quaternion.identity) as GameObject;
 				objectCopyRight.rigidbody.isKinematic = false;
 				
 				
@@ -153,6 +153,7 @@ public class ArcadeGameController : MonoBehaviour {
 	
 	float previousGenerateSpeed;
 	bool isGameOver=false;
+	bool isLoadingGameOver=false;
 	 
 	void OnGUI()
 	{
@@ -185,8 +186,7 @@ public class ArcadeGameController : MonoBehaviour {
 		
 		if(roundedRestSeconds == 0)
 		{
-			// Once set, this stays true, and a new LoadScene coroutine starts on every OnGUI call
-			// after that.
+			// Once set, this stays true; the LoadScene coroutine below starts only once.
 			isGameOver = true;
 		}
 		
@@ -196,9 +196,9 @@ public class ArcadeGameController : MonoBehaviour {
 		GUI.Box(new Rect(900,10,500,150),"Score : "+	 Camera.main.GetComponent<ArcadeGameController>().totalScore,"Score");
 		GUI.Box(new Rect(20,10,500,150),"Time left : "+countDown,"TimeLeft");
 		
-		if(isGameOver)
+		if(isGameOver && !isLoadingGameOver)
 		{
-			
+			 isLoadingGameOver = true;
 			 StartCoroutine(LoadScene("Game Over Scene"));
 			
 		

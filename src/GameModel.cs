@@ -83,8 +83,8 @@ public class GameModel : MonoBehaviour
 
     }
     /// <summary>
-    /// A combo needs three slices, each within 0.08 s of the one before. A longer gap empties the
-    /// list, including the slice just added.
+    /// A combo needs three slices, each within 0.08 s of the one before. A longer gap drops the
+    /// earlier slices, and the slice just added starts a new chain.
     /// </summary>
     public void CheckForCombo(Vector3 Position)
     {
@@ -93,10 +93,10 @@ public class GameModel : MonoBehaviour
 
         if (SliceTimes.Count > 1 && SliceTimes[SliceTimes.Count - 1] - SliceTimes[SliceTimes.Count - 2] > 0.08f)
         {
-            SliceTimes.Clear();
+            SliceTimes.RemoveRange(0, SliceTimes.Count - 1);
         }
         // At most one combo per 0.25 s. If the cooldown blocks the third slice, the count passes 3
-        // and this stays false until a gap clears the list.
+        // and this stays false until a gap starts a new chain.
         if (Time.time > NextComboShowTime && SliceTimes.Count == 3)
         {
 
@@ -292,7 +292,7 @@ public class GameModel : MonoBehaviour
     }
     void Update()
     {
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             StartCoroutine(LoadScene("Main Menu Scene"));
         }
@@ -306,8 +306,8 @@ public class GameModel : MonoBehaviour
             }
             else
             {
-                // Rounded up, so 0.2 s left still shows "00:1".
-                GuiTimer.text = "00:" + Mathf.CeilToInt(GameHistory.getInstance().GameOverTime - Time.time).ToString();
+                // Rounded up, so 0.2 s left still shows "00:01".
+                GuiTimer.text = TimeSpan.FromSeconds(Mathf.CeilToInt(GameHistory.getInstance().GameOverTime - Time.time)).ToString(@"mm\:ss");
             }
         }
         GuiScore.text = GameHistory.getInstance().CurrentScore.ToString();

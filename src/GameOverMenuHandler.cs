@@ -101,7 +101,7 @@ public class GameOverMenuHandler : MonoBehaviour
     }
 	void Update ()
 	{
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 
 			StartCoroutine(LoadScene("Main Menu Scene"));

@@ -7,8 +7,7 @@ public class Ninja : MonoBehaviour {
 	public Transform[] positions;
 	
 	/// <summary>
-	/// Fixed at three slots, so more than three entries in positions throws an index error in
-	/// Start.
+	/// One slot for each entry in positions, sized in Start.
 	/// </summary>
 	private Vector3[] Vectors = new Vector3[3];
 	
@@ -16,6 +15,7 @@ public class Ninja : MonoBehaviour {
 	void Start () 
 	{
 		NextChangingTime = 0f;
+		Vectors = new Vector3[positions.Length];
 		for(int i=0;i<positions.Length;i++)
 		{
 			// Positions are cached once, so moving the position transforms later has no effect.

@@ -42,6 +42,7 @@ public class PausePlayQuitButton : MonoBehaviour
 		}
 		else if(CollideWith.name == "QuitGameButton")
 		{
+			Time.timeScale = 1;
 			Application.LoadLevel("Main Menu Scene");
 		} else
 		{

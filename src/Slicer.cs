@@ -14,6 +14,7 @@ public class Slicer : MonoBehaviour {
 	float durationOfSlicing;
 	
 	Vector2 previouPosition;
+	bool hasPreviousPosition = false;
 	Vector2 hitV2;
 	float velocity;
 	
@@ -48,6 +49,11 @@ public class Slicer : MonoBehaviour {
 		{
 			PositionList.Add (touch.position);
 		}
+		if(PositionList.Count == 0)
+		{
+			// The finger was lifted, so the next touch starts a new swipe.
+			hasPreviousPosition = false;
+		}
 		
 		int index=0;
 		
@@ -64,10 +70,11 @@ public class Slicer : MonoBehaviour {
 				
 					// Speed comes from the last hit point, which is shared by all touches, so two
 					// fingers at once give mixed-up values.
-					velocity = (hitV2-previouPosition).magnitude/Time.deltaTime;
+					velocity = hasPreviousPosition ? (hitV2-previouPosition).magnitude/Time.deltaTime : 0;
 					//save the new as old for next iteration
 				
 					previouPosition = hitV2;
+					hasPreviousPosition = true;
 			
 			if(hitop.collider.name == "Window" || hitop.collider.name == "Sword")
 			{
@@ -91,8 +98,8 @@ public class Slicer : MonoBehaviour {
 				if(hitop.collider.gameObject.tag!="Obstacle" && hitop.collider.gameObject.name!="HelpButton" && hitop.collider.gameObject.name!="HelpWindow" && hitop.collider.gameObject.name!="FaceBookShare" )
 				{
 					// A big item in GameScene takes repeated hits for score; elsewhere it is
-					// sliced normally. th is null for colliders that lack Throwable.
-					if(th.isBigItem && (Application.loadedLevelName == "GameScene"))
+					// sliced normally, as is a collider that lacks Throwable.
+					if(th != null && th.isBigItem && (Application.loadedLevelName == "GameScene"))
 					{
 						 thBig = th;
 						 SliceMultiple(thBig);

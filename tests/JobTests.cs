@@ -91,6 +91,10 @@ public class JobTests : Play
         Assert.NotNull(Find("Splash(Clone)"));
         Run("wait 1");
         Assert.Null(Find("Splash(Clone)"));
+
+        // A collider without a Throwable is passed on and ignored.
+        new GameObject("Sign").AddComponent<Collider>().size = new Vector3(2, 2, 1);
+        Assert.DoesNotContain("error", Swipe(-4.5f, 5.5f));
     }
 
     [Fact]
@@ -129,6 +133,7 @@ public class JobTests : Play
 
         Run("tap 1220 740", "tap 760 400");
         Assert.Equal("Main Menu Scene", Scene);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Theory]

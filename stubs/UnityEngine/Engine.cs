@@ -28,6 +28,7 @@ namespace UnityEngine
         public static void Frame(float seconds, Touch[] touches = null, params KeyCode[] keys)
         {
             Input.touches = touches ?? new Touch[0];
+            Input.previousKeys = Input.keys;
             Input.keys = keys;
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
@@ -161,9 +162,12 @@ namespace UnityEngine
     public static class Input
     {
         public static Touch[] touches { get; internal set; } = new Touch[0];
-        internal static KeyCode[] keys = new KeyCode[0];
+        internal static KeyCode[] keys = new KeyCode[0], previousKeys = new KeyCode[0];
 
         public static bool GetKey(KeyCode key) => Array.IndexOf(keys, key) >= 0;
+
+        /// <summary>True only in the frame that the key went down.</summary>
+        public static bool GetKeyDown(KeyCode key) => GetKey(key) && Array.IndexOf(previousKeys, key) < 0;
     }
 
     public static class Screen
