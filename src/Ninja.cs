@@ -9,7 +9,7 @@ public class Ninja : MonoBehaviour {
 	/// <summary>
 	/// One slot for each entry in positions, sized in Start.
 	/// </summary>
-	private Vector3[] Vectors = new Vector3[3];
+	private Vector3[] Vectors;
 	
 	// Use this for initialization
 	void Start () 
