@@ -31,7 +31,7 @@ public class GameModel : MonoBehaviour
     private List<float> SliceTimes = new List<float>();
     public int currentBatchNumber;
     private float ThrowInterval = 1f;
-    private float VibraeInterval = 0.2f;
+    private float VibrateInterval = 0.2f;
     public int CurrentActiveThrowerIndex = 0;
     public GameObject ShortHitEffect;
     public GameObject FullScreenLightEffect;
@@ -39,7 +39,7 @@ public class GameModel : MonoBehaviour
     public float NextSnowFullScreenTime;
     public GameObject ToolTip3DText;
     public GameObject ToolTip3DTextRed;
-    private float OrignialTimeScaleValue = 1.3f;
+    private float OriginalTimeScaleValue = 1.3f;
     public GameObject Obstacle;
 
     public GameObject TimeUpAudio;
@@ -127,7 +127,7 @@ public class GameModel : MonoBehaviour
 
         NextComboShowTime = Time.time;
         // 1.3 runs the round 30% faster than real time. The snow slowdown restores this value.
-        Time.timeScale = OrignialTimeScaleValue;
+        Time.timeScale = OriginalTimeScaleValue;
 
         CurrentMode = (GameMode)PlayerPrefs.GetInt("Mode");
         // Must follow setting CurrentMode, because the score keys include the mode number.
@@ -175,18 +175,18 @@ public class GameModel : MonoBehaviour
 
     public void ShowToolTip(GameObject TextMeshElement, string text, Vector3 ShowingPosition)
     {
-        GameObject ClaaidToolTip3d = (GameObject)Instantiate(TextMeshElement, ShowingPosition, Quaternion.identity);
+        GameObject ToolTipObject = (GameObject)Instantiate(TextMeshElement, ShowingPosition, Quaternion.identity);
         // Keeps the tooltip within x -18..11 and y -4..8, whatever the hit position.
-        ClaaidToolTip3d.transform.position = new Vector3(Mathf.Clamp(ClaaidToolTip3d.transform.position.x,-18f,11f), 
-            Mathf.Clamp(ClaaidToolTip3d.transform.position.y,-4,8), ClaaidToolTip3d.transform.position.z);
-        TextMesh txt = ClaaidToolTip3d.transform.GetComponent<TextMesh>();
+        ToolTipObject.transform.position = new Vector3(Mathf.Clamp(ToolTipObject.transform.position.x,-18f,11f), 
+            Mathf.Clamp(ToolTipObject.transform.position.y,-4,8), ToolTipObject.transform.position.z);
+        TextMesh txt = ToolTipObject.transform.GetComponent<TextMesh>();
 
         txt.text = text;
         // Starts tiny and pops to 0.22 in 0.2 s. Destroyed after 1 s of scaled time.
-        ClaaidToolTip3d.transform.localScale = new Vector3(0.05f, 0.05f, 0.05f);
-        Destroy(ClaaidToolTip3d, 1f);
-        iTween.ScaleTo(ClaaidToolTip3d, iTween.Hash("time", 0.2f, "scale", new Vector3(0.22f, 0.22f, 0.22f), "easeType", iTween.EaseType.easeInOutBack));
-        iTween.ShakePosition(ClaaidToolTip3d, iTween.Hash("time", 0.2f, "amount", new Vector3(2, 2, 2), "easeType", iTween.EaseType.easeInOutBack));
+        ToolTipObject.transform.localScale = new Vector3(0.05f, 0.05f, 0.05f);
+        Destroy(ToolTipObject, 1f);
+        iTween.ScaleTo(ToolTipObject, iTween.Hash("time", 0.2f, "scale", new Vector3(0.22f, 0.22f, 0.22f), "easeType", iTween.EaseType.easeInOutBack));
+        iTween.ShakePosition(ToolTipObject, iTween.Hash("time", 0.2f, "amount", new Vector3(2, 2, 2), "easeType", iTween.EaseType.easeInOutBack));
 
     }
 
@@ -202,7 +202,7 @@ public class GameModel : MonoBehaviour
             getInstance().AudioEffects[4].audio.Play();
             iTween.ShakePosition(this.gameObject, iTween.Hash("time", 0.2f, "amount", new Vector3(2, 2, 2), "easeType", iTween.EaseType.easeInOutBack));
             GameHistory.getInstance().CurrentScore = Mathf.Clamp(GameHistory.getInstance().CurrentScore - 120,0,float.MaxValue);
-            NextVibrateTime = Time.time + VibraeInterval;
+            NextVibrateTime = Time.time + VibrateInterval;
             ShowToolTip(ToolTip3DTextRed, "-120", CollideWith.transform.position);
         }
         // Anything without a Throwable, obstacles included, stops here.
@@ -212,15 +212,15 @@ public class GameModel : MonoBehaviour
 
 
 
-        GameObject ShortHintEffectObject = (GameObject)Instantiate(ShortHitEffect, CollideWith.transform.position, Quaternion.identity);
-        Destroy(ShortHintEffectObject, 1f);
+        GameObject ShortHitEffectObject = (GameObject)Instantiate(ShortHitEffect, CollideWith.transform.position, Quaternion.identity);
+        Destroy(ShortHitEffectObject, 1f);
 
-        GameObject LightHintObject = (GameObject)Instantiate(FullScreenLightEffect, CollideWith.transform.position, Quaternion.identity);
-        Destroy(LightHintObject, 1f);
+        GameObject LightEffectObject = (GameObject)Instantiate(FullScreenLightEffect, CollideWith.transform.position, Quaternion.identity);
+        Destroy(LightEffectObject, 1f);
 
-        foreach (int EfetIndex in CollideWith.GetComponent<Throwable>().MyDestoryEffects)
+        foreach (int EffectIndex in CollideWith.GetComponent<Throwable>().MyDestoryEffects)
         {
-            GameObject EffectGameObject = (GameObject)Instantiate(Effects[EfetIndex], CollideWith.transform.position, Quaternion.identity);
+            GameObject EffectGameObject = (GameObject)Instantiate(Effects[EffectIndex], CollideWith.transform.position, Quaternion.identity);
         }
         getInstance().AudioEffects[CollideWith.GetComponent<Throwable>().MyDestoryAudio].audio.Play();
         Destroy(CollideWith);
@@ -250,7 +250,7 @@ public class GameModel : MonoBehaviour
                     GameObject SnowFullScreenObject = (GameObject)Instantiate(SnowFullScreen, SnowFullScreen.transform.position, SnowFullScreen.transform.rotation);
                     Destroy(SnowFullScreenObject, 4f);
                     Time.timeScale = 0.4f;
-                    StartCoroutine(GoBackToOrignialTimeScale(4f));
+                    StartCoroutine(GoBackToOriginalTimeScale(4f));
                     NextSnowFullScreenTime = Time.time + 4f;
                 }
 
@@ -263,10 +263,10 @@ public class GameModel : MonoBehaviour
             }
         }
     }
-    IEnumerator GoBackToOrignialTimeScale(float t)
+    IEnumerator GoBackToOriginalTimeScale(float t)
     {
         yield return new WaitForSeconds(t);
-        Time.timeScale = OrignialTimeScaleValue;
+        Time.timeScale = OriginalTimeScaleValue;
     }
     // Use this for initialization
     void Start()
@@ -274,7 +274,7 @@ public class GameModel : MonoBehaviour
 
         // The first throw comes after half an interval.
         NextThrowTime = Time.time + ThrowInterval / 2;
-        NextVibrateTime = Time.time + VibraeInterval;
+        NextVibrateTime = Time.time + VibrateInterval;
 
 
 

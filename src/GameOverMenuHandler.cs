@@ -30,9 +30,9 @@ public class GameOverMenuHandler : MonoBehaviour
 		// The share button is not destroyed, so it stays available after a slice.
 		if (CollideWith.name != "FaceBookShare")
 		{
-			foreach (int EfetIndex in CollideWith.GetComponent<Throwable>().MyDestoryEffects)
+			foreach (int EffectIndex in CollideWith.GetComponent<Throwable>().MyDestoryEffects)
 			{
-				GameObject newDestroyEffect = (GameObject)Instantiate(Effects[EfetIndex], CollideWith.transform.position, Quaternion.identity);
+				GameObject newDestroyEffect = (GameObject)Instantiate(Effects[EffectIndex], CollideWith.transform.position, Quaternion.identity);
 				Destroy(newDestroyEffect,1f);
 			}
 			AudioEffects[CollideWith.GetComponent<Throwable>().MyDestoryAudio].audio.Play();

@@ -13,7 +13,7 @@ public class Slicer : MonoBehaviour {
 	
 	float durationOfSlicing;
 	
-	Vector2 previouPosition;
+	Vector2 previousPosition;
 	bool hasPreviousPosition = false;
 	Vector2 hitV2;
 	float velocity;
@@ -25,7 +25,7 @@ public class Slicer : MonoBehaviour {
 	/// Minimum pointer speed in world units per second before anything other than the background or
 	/// buttons counts as sliced.
 	/// </summary>
-	float thresholVelocity = 35f;
+	float thresholdVelocity = 35f;
 	// Use this for initialization
 	
 	void Start () 
@@ -70,10 +70,10 @@ public class Slicer : MonoBehaviour {
 				
 					// Speed comes from the last hit point, which is shared by all touches, so two
 					// fingers at once give mixed-up values.
-					velocity = hasPreviousPosition ? (hitV2-previouPosition).magnitude/Time.deltaTime : 0;
+					velocity = hasPreviousPosition ? (hitV2-previousPosition).magnitude/Time.deltaTime : 0;
 					//save the new as old for next iteration
 				
-					previouPosition = hitV2;
+					previousPosition = hitV2;
 					hasPreviousPosition = true;
 			
 			if(hitop.collider.name == "Window" || hitop.collider.name == "Sword")
@@ -92,7 +92,7 @@ public class Slicer : MonoBehaviour {
 			{
 				 gameObject.SendMessage("CallForPausePLay",hitop.collider.gameObject);
 			
-			}else if(velocity>thresholVelocity)
+			}else if(velocity>thresholdVelocity)
 			{		
 				Throwable th = hitop.collider.GetComponent<Throwable>();
 				if(hitop.collider.gameObject.tag!="Obstacle" && hitop.collider.gameObject.name!="HelpButton" && hitop.collider.gameObject.name!="HelpWindow" && hitop.collider.gameObject.name!="FaceBookShare" )
