@@ -16,7 +16,7 @@ public class GameOverMenuHandler : MonoBehaviour
 	public List<GameObject> AudioEffects = new List<GameObject>();
 
 
-	private bool isFaceBookClicked=true;
+	private bool canShareOnFaceBook=true;
 	private float nextFBClick=2f;
     /// <summary>
     /// Menu buttons are sliced like throwables. Objects without a Throwable are ignored.
@@ -50,12 +50,12 @@ public class GameOverMenuHandler : MonoBehaviour
 				StartCoroutine(LoadScene("Main Menu Scene"));
                 break;
 			case "FaceBookShare":
-			// After the first share isFaceBookClicked stays false within this class, so later
+			// After the first share canShareOnFaceBook stays false within this class, so later
 			// slices do nothing. Time.time counts from app start.
-			if (isFaceBookClicked&&Time.time>nextFBClick)
+			if (canShareOnFaceBook&&Time.time>nextFBClick)
 			{
 				nextFBClick=Time.time+2f;
-				isFaceBookClicked=false;
+				canShareOnFaceBook=false;
 				SharefaceBook();
 
 			}

@@ -9,10 +9,10 @@ public class ParticleSheduler : MonoBehaviour
 	{
 		// Emission is switched off at once so nothing shows until Schedule seconds have passed.
 		gameObject.GetComponent<ParticleEmitter>().emit = false;
-		StartCoroutine(StartHim());
+		StartCoroutine(StartEmitting());
 	}
 	
-	IEnumerator StartHim()
+	IEnumerator StartEmitting()
 	{
 		yield return new WaitForSeconds(Schedule);
 		gameObject.GetComponent<ParticleEmitter>().emit = true;

@@ -8,11 +8,11 @@ public class PausePlayQuitButton : MonoBehaviour
 	/// <summary>
 	/// True means the game is running and the next press of the pause button pauses it.
 	/// </summary>
-	bool isPaused = true;
+	bool isRunning = true;
 	// Use this for initialization
 	void Start () 
 	{
-		isPaused = true;
+		isRunning = true;
 		ResumeQuitWindow.SetActive(false);
 	}
 	
@@ -26,18 +26,18 @@ public class PausePlayQuitButton : MonoBehaviour
 	{
 		if(CollideWith.name == "PausePlayButton")
 		{
-			if(isPaused)
+			if(isRunning)
 			{
 				ResumeQuitWindow.SetActive(true);
 				pausePlayButton.SetActive(false);
 				// Freezes physics and WaitForSeconds timers while the window is open.
 				Time.timeScale = 0;
-				isPaused = false;
+				isRunning = false;
 			}
 			else
 			{
 				Time.timeScale = 1;
-				isPaused = true;
+				isRunning = true;
 			}
 		}
 		else if(CollideWith.name == "QuitGameButton")
@@ -49,7 +49,7 @@ public class PausePlayQuitButton : MonoBehaviour
 			// Any other button, such as Resume, closes the window and restores normal time.
 			pausePlayButton.SetActive(true);
 			ResumeQuitWindow.SetActive(false);
-			isPaused = true;
+			isRunning = true;
 			Time.timeScale = 1;
 		}
 	}

@@ -11,7 +11,7 @@ public class Slicer : MonoBehaviour {
 	/// </summary>
 	float SliceActiveTime;
 	
-	float durationOfSlicing;
+	float slicingEndTime;
 	
 	Vector2 previousPosition;
 	bool hasPreviousPosition = false;
@@ -30,7 +30,7 @@ public class Slicer : MonoBehaviour {
 	
 	void Start () 
 	{
-		durationOfSlicing = Time.time;
+		slicingEndTime = Time.time;
 		SliceActiveTime = Time.time + 1f;
 	}
 	
@@ -123,7 +123,7 @@ public class Slicer : MonoBehaviour {
 		// Two seconds after the first hit, the big item gets its real slice message.
 		if(isBigItemSliced)
 		{
-			if(Time.time>durationOfSlicing)
+			if(Time.time>slicingEndTime)
 			{
 				if(thBig == null)
 				{
@@ -154,7 +154,7 @@ public class Slicer : MonoBehaviour {
 			isBigItemSliced = true;
 				
 			 GameModel.getInstance().NextThrowTime = Time.time + 2.5f;
-			 durationOfSlicing = Time.time + 2f;
+			 slicingEndTime = Time.time + 2f;
 			print("Start");
 		}
 	}

@@ -128,7 +128,7 @@ public class Thrower : MonoBehaviour
 	
 	public void ThrowElements()
 	{		
-		int rowNumber =0;
+		int throwNumber =0;
 	
 		// Only the first ten columns are read, so the last column of each row is skipped.
 		for(int i = 0; i < 10; i++)
@@ -138,8 +138,8 @@ public class Thrower : MonoBehaviour
 				// Throws are packed onto launch points in order: the nth throw in a row uses
 				// SourcePositions[n] and starts 0.2·n seconds later. For example, a row with three
 				// throws starts them at 0, 0.2 and 0.4 seconds.
-				StartCoroutine(ThrowElement(rowNumber*0.2f, GameModel.getInstance().thrownObject[sequence[GameModel.getInstance().currentBatchNumber,i]], rowNumber) );
-				rowNumber++;
+				StartCoroutine(ThrowElement(throwNumber*0.2f, GameModel.getInstance().thrownObject[sequence[GameModel.getInstance().currentBatchNumber,i]], throwNumber) );
+				throwNumber++;
 			}
 		}
 		GameModel.getInstance().currentBatchNumber++;
@@ -147,23 +147,23 @@ public class Thrower : MonoBehaviour
 		GameModel.getInstance().currentBatchNumber = GameModel.getInstance().currentBatchNumber%sequence.GetLength(0);
 	}
 	
-IEnumerator ThrowElement(float waitTime, GameObject g, int RowNumber)
+IEnumerator ThrowElement(float waitTime, GameObject g, int ThrowNumber)
 {
 	// The sound plays right away, before the delayed spawn.
 	GameModel.getInstance().AirSwooshAudio.GetComponent<AudioSource>().Play();
 	
 	yield return new WaitForSeconds(waitTime);
 	
-	GameObject objectCopyLeft = Instantiate(g,SourcePositions[RowNumber].transform.position, g.transform.rotation) as GameObject;
+	GameObject objectCopy = Instantiate(g,SourcePositions[ThrowNumber].transform.position, g.transform.rotation) as GameObject;
 	
-	objectCopyLeft.GetComponent<Rigidbody>().isKinematic = false;
+	objectCopy.GetComponent<Rigidbody>().isKinematic = false;
 	// The push is along the line from source to destination, with a random strength of 900 to 1199
 	// because the integer Range leaves out the top value.
-	objectCopyLeft.GetComponent<Rigidbody>().AddForce((DestinationPositions[RowNumber].position - SourcePositions[RowNumber].position).normalized*Random.Range(900,1200));
+	objectCopy.GetComponent<Rigidbody>().AddForce((DestinationPositions[ThrowNumber].position - SourcePositions[ThrowNumber].position).normalized*Random.Range(900,1200));
 	
-	objectCopyLeft.GetComponent<Rigidbody>().AddTorque(Random.Range(-100f,100f),Random.Range(-100f,100f),Random.Range(-100f,100f));
+	objectCopy.GetComponent<Rigidbody>().AddTorque(Random.Range(-100f,100f),Random.Range(-100f,100f),Random.Range(-100f,100f));
 	// Every thrown copy is removed after 5 seconds even if it was never sliced.
-	Destroy(objectCopyLeft,5);	
+	Destroy(objectCopy,5);	
 }
 	
 	// Update is called once per frame
