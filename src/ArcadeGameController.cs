@@ -103,7 +103,7 @@ public class ArcadeGameController : MonoBehaviour {
 				
 				rightVector.x = 600;
 				rightVector.y = 600;
-				rightVector.z = 000;
+				rightVector.z = 0;
 					
 				leftVector.x = -600;
 				leftVector.y= 600;
@@ -232,7 +232,6 @@ public class ArcadeGameController : MonoBehaviour {
 		scale.x = Screen.width/originalWidth;
 		scale.y = Screen.height/originalHeight;
 		scale.z = 1f;
-		Matrix4x4 svMat = GUI.matrix;
 		// GUI drawn later uses a fixed 1280x800 layout, stretched to fit the actual screen.
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero,Quaternion.identity,scale);
 	}

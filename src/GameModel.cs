@@ -136,7 +136,7 @@ public class GameModel : MonoBehaviour
 
 
         // Mode 0 is lives: three crosses and no timer. Any other mode shows the timer.
-        if ((int)CurrentMode == 0)
+        if (CurrentMode == GameMode.NORMAL)
         {
             LifeCrosses[0].renderer.enabled = true;
             LifeCrosses[1].renderer.enabled = true;
@@ -157,7 +157,7 @@ public class GameModel : MonoBehaviour
             Instantiate(Obstacle, Obstacle.transform.position, Obstacle.transform.rotation);
         }
         GuiBestScore.text = PlayerPrefs.GetFloat("HighScore"+ PlayerPrefs.GetInt("Mode")).ToString();
-        if((int)CurrentMode==0)
+        if(CurrentMode==GameMode.NORMAL)
         {
             // Update reads Thrower.sequence[currentBatchNumber, 10] to time each throw.
             Thrower.sequence = Thrower.SequenceForLifeAndBomb;
@@ -197,7 +197,7 @@ public class GameModel : MonoBehaviour
             return;
         }
         // An obstacle costs 120 points, floored at 0 (80 becomes 0), at most once per 0.2 s.
-        if (CollideWith.gameObject.tag == "Obstacle" && Time.time > NextVibrateTime)
+        if (CollideWith.tag == "Obstacle" && Time.time > NextVibrateTime)
         {
             getInstance().AudioEffects[4].audio.Play();
             iTween.ShakePosition(this.gameObject, iTween.Hash("time", 0.2f, "amount", new Vector3(2, 2, 2), "easeType", iTween.EaseType.easeInOutBack));
@@ -220,7 +220,7 @@ public class GameModel : MonoBehaviour
 
         foreach (int EffectIndex in CollideWith.GetComponent<Throwable>().MyDestoryEffects)
         {
-            GameObject EffectGameObject = (GameObject)Instantiate(Effects[EffectIndex], CollideWith.transform.position, Quaternion.identity);
+            Instantiate(Effects[EffectIndex], CollideWith.transform.position, Quaternion.identity);
         }
         getInstance().AudioEffects[CollideWith.GetComponent<Throwable>().MyDestoryAudio].audio.Play();
         Destroy(CollideWith);
@@ -296,7 +296,7 @@ public class GameModel : MonoBehaviour
         {
             StartCoroutine(LoadScene("Main Menu Scene"));
         }
-        if (CurrentScreen == ScreenList.GAMEPLAY && (int)CurrentMode != 0)
+        if (CurrentScreen == ScreenList.GAMEPLAY && CurrentMode != GameMode.NORMAL)
         {
             if (Time.time > GameHistory.getInstance().GameOverTime)
             {
@@ -323,7 +323,7 @@ public class GameModel : MonoBehaviour
 
             // Lives mode cycles only the upward throwers, other modes cycle all of them. The
             // modulo wraps the shared index.
-            if ((int)CurrentMode == 0)
+            if (CurrentMode == GameMode.NORMAL)
             {
                 Throwers_UP[CurrentActiveThrowerIndex].ThrowElements();
                 CurrentActiveThrowerIndex++;

@@ -19,7 +19,6 @@ public class IntroSceneHandler : MonoBehaviour
 		{
 			// Rebuilt every frame from the current touches.
 			List<Vector2> touchPos=new List<Vector2>();
-			touchPos.Clear();
 
 			foreach (Touch touch in Input.touches)
 			{

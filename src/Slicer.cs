@@ -43,7 +43,6 @@ public class Slicer : MonoBehaviour {
 			return;
 		}
 		List<Vector2> PositionList = new List<Vector2>();
-		PositionList.Clear();
 		
 		foreach(Touch touch in Input.touches)
 		{

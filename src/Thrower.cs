@@ -154,7 +154,7 @@ IEnumerator ThrowElement(float waitTime, GameObject g, int ThrowNumber)
 	
 	yield return new WaitForSeconds(waitTime);
 	
-	GameObject objectCopy = Instantiate(g,SourcePositions[ThrowNumber].transform.position, g.transform.rotation) as GameObject;
+	GameObject objectCopy = Instantiate(g,SourcePositions[ThrowNumber].position, g.transform.rotation) as GameObject;
 	
 	objectCopy.GetComponent<Rigidbody>().isKinematic = false;
 	// The push is along the line from source to destination, with a random strength of 900 to 1199
